@@ -44,12 +44,11 @@ public class WeaponManager : MonoBehaviour {
         for (int i = 0; i  < totalAmmoGuns.Length; i++) {
             totalAmmoGuns[i] = PlayerPrefs.GetInt("totalAmmoGun" + i, totalAmmoGuns[i]);
         }
+        // Flag 0 moves the selection to the highest unlocked gun before SetWeapon shows it.
+        CheckWeapons(0);
         SetWeapon();
 
         notEnoughCurrency.SetActive(false);
-        // This runs after SetWeapon with flag 0, which moves the selection to the highest unlocked
-        // gun.
-        CheckWeapons(0);
     }
 
     // Update is called once per frame
@@ -94,7 +93,15 @@ public class WeaponManager : MonoBehaviour {
     }
 
     public void BuyAmmo() {
-        SetWeapon();
+        int currency = PlayerPrefs.GetInt("currency", 0);
+        if (currency >= clipPriceGuns[indexWeapon]) {
+            PlayerPrefs.SetInt("currency", currency - clipPriceGuns[indexWeapon]);
+            totalAmmoGuns[indexWeapon] = totalAmmoGuns[indexWeapon] + clipSizeGuns[indexWeapon];
+            SaveAmmoGuns(indexWeapon);
+            SetWeapon();
+        } else {
+            ShowNotEnoghtCurrency(2);
+        }
     }
 
     public void ShowNotEnoghtCurrency(int timer) {
@@ -173,6 +180,8 @@ public class WeaponManager : MonoBehaviour {
     }
 
     public void EquipGun() {
+        PlayerPrefs.SetInt("equippedWeapon", indexWeapon);
+        LevelLoad();
     }
 
     void LevelLoad() {
