@@ -12,6 +12,7 @@ public class Target : MonoBehaviour {
     public bool isInner = false;
 
     public bool hostageHit = false;
+    public bool isDead = false;
 
 	// Use this for initialization
 	void Start () {
@@ -54,7 +55,8 @@ public class Target : MonoBehaviour {
                         LevelManager.Instance.ShowPopUp(2);
                     }
                 }
-                if (health <= 0) {
+                if (health <= 0 && !isDead) {
+                    isDead = true;
                     if (isMainTarget) {
                         LevelManager.Instance.currMainTask = LevelManager.Instance.currMainTask + 1;
                     }

@@ -52,6 +52,7 @@ public class Tests {
         Assert.Equal(20, body.health);
         Assert.Equal(0, level.currKills + level.currMainTask);
         part.Hit(0);
+        part.Hit(0);
         Assert.Equal(1, level.currKills);
         Assert.Equal(1, level.currMainTask);
         Assert.Equal(0, level.currheadShots);
@@ -68,6 +69,7 @@ public class Tests {
         head.Hit(1);
         Assert.Equal(40, head.health);
         Assert.False(level.popUps[2].activeSelf);
+        head.Hit(1);
         head.Hit(1);
         Assert.True(level.popUps[2].activeSelf);
         Assert.Equal(1, level.currKills);
