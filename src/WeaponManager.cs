@@ -144,13 +144,13 @@ public class WeaponManager : MonoBehaviour {
        
         weaponObjs[indexWeapon].SetActive(true);
 
-        weaponsAttributes[0].fillAmount = (float)clipSizeGuns[indexWeapon] / (float)(10);
+        weaponsAttributes[0].fillAmount = clipSizeGuns[indexWeapon] / 10f;
         // The bars grow linearly with the index, so index 2 fills 3/6, 3/7, 3/9 and 3/8. This
         // needs five attribute images.
-        weaponsAttributes[1].fillAmount = (float)(indexWeapon +1) / (float)(6);
-        weaponsAttributes[2].fillAmount = (float)(indexWeapon + 1) / (float)(7);
-        weaponsAttributes[3].fillAmount = (float)(indexWeapon + 1) / (float)(9);
-        weaponsAttributes[4].fillAmount = (float)(indexWeapon + 1) / (float)(8);
+        weaponsAttributes[1].fillAmount = (indexWeapon + 1) / 6f;
+        weaponsAttributes[2].fillAmount = (indexWeapon + 1) / 7f;
+        weaponsAttributes[3].fillAmount = (indexWeapon + 1) / 9f;
+        weaponsAttributes[4].fillAmount = (indexWeapon + 1) / 8f;
 
         clipsWeaponScreenText.text = clipSizeGuns[indexWeapon].ToString(); 
         // Integer division rounds down, so 95 rounds to 9 magazines of 10. A zero clip size
